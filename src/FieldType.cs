@@ -1,0 +1,7 @@
+public enum FieldType
+{
+	Input,
+	Output,
+	Var,
+	Constant
+}
