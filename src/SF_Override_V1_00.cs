@@ -136,12 +136,10 @@ public class SF_Override_V1_00
 			InternalS_StartStopOverride = S_StartStopOverride;
 			R_TRIG_Reset.CLK = Reset;
 			R_TRIG_Reset.__R_TRIG();
-			bool tmpVar0 = R_TRIG_Reset.Q;
-			Q_R_TRIG_Reset = tmpVar0;
+			Q_R_TRIG_Reset = R_TRIG_Reset.Q;
 			R_TRIG_S_StartStopOverride.CLK = InternalS_StartStopOverride;
 			R_TRIG_S_StartStopOverride.__R_TRIG();
-			bool tmpVar1 = R_TRIG_S_StartStopOverride.Q;
-			Q_R_TRIG_S_StartStopOverride = tmpVar1;
+			Q_R_TRIG_S_StartStopOverride = R_TRIG_S_StartStopOverride.Q;
 			InternalMutingSwitch = MutingSwitch11 | MutingSwitch12 | (MutingSwitch21 | MutingSwitch22);
 			InternalStartTimer = __CONST_BOOL_0;
 			if (InternalState == StateOverridePossible)
@@ -159,8 +157,7 @@ public class SF_Override_V1_00
 			TON_MaxOverrideTime.IN = InternalStartTimer;
 			TON_MaxOverrideTime.PT = MaxOverrideTime;
 			TON_MaxOverrideTime.__TON();
-			bool tmpVar2 = TON_MaxOverrideTime.Q;
-			Q_TON_MaxOverrideTime = tmpVar2;
+			Q_TON_MaxOverrideTime = TON_MaxOverrideTime.Q;
 			if (InternalState == __CONST_INT_0) {
 				InternalState = StateWait;
 			}
@@ -226,7 +223,7 @@ public class SF_Override_V1_00
 				}
 			}
 			else if (InternalState == StateErrorOverrideTime) {
-				if (Reset & !tmpVar0) {
+				if (Reset & !Q_R_TRIG_Reset) {
 					InternalState = StateErrorReset;
 				}
 				else if (Q_R_TRIG_Reset) {
